@@ -1,0 +1,85 @@
+using System;
+using UnityEngine;
+
+namespace Telretor.Settings {
+    /// <summary>
+    /// Adds a create-menu entry so this asset can be made from the editor's Assets menu.
+    /// </summary>
+    [CreateAssetMenu(menuName="Telretor/Settings")]
+    public class Settings : ScriptableObject {
+        /// <summary>
+        /// Nested structs need [Serializable] for Unity to save them in the asset and show them in
+        /// the Inspector.
+        /// </summary>
+        [Serializable] public struct AdvertisementSetting {
+            public string ironsource;
+            public string admob;
+        }
+        [Serializable] public struct AdvertisementSettings {
+            public AdvertisementSetting iphone;
+            public AdvertisementSetting android;
+        }
+        /// <summary>
+        /// Unset enum fields in these structs default to their first member, None.
+        /// </summary>
+        public enum BannerDisplaySettings { None, OnApplicationStart, OnMenuState, OnGameState, OnFinishState }
+        [Serializable] public struct BannerSettings {
+            public BannerDisplaySettings display;
+        }
+        public enum DisplaySettings { None, Display }
+        public enum FetchSettings { None, OnAdvance, OnRequest }
+        [Serializable] public struct IncentivizedSettings {
+            public DisplaySettings display;
+            public FetchSettings fetch;
+        }
+        [Serializable] public struct IndexesSettings {
+            public string iphone;
+            public string android;
+        }
+        [Serializable] public struct InterstitialSettings {
+            public DisplaySettings display;
+            public FetchSettings fetch;
+            /// <summary>
+            /// Unset int fields here default to 0.
+            /// </summary>
+            public int frequency;
+            public int skip;
+            public int time;
+        }
+        [Serializable] public struct PromotionSettings {
+            public DisplaySettings display;
+        }
+        [Serializable] public struct ServicesSettings {
+            public string[] iphone;
+            public string[] android;
+        }
+        [Serializable] public struct SquareSettings {
+            public DisplaySettings display;
+            public int frequency;
+        }
+        [Serializable] public struct VideoSettings {
+            public DisplaySettings display;
+            public FetchSettings fetch;
+        }
+
+        [Space]
+        [Header("Ad settings")]
+        public PromotionSettings promotion;
+        public SquareSettings square;
+        public BannerSettings banner;
+        public InterstitialSettings interstitial;
+        public IncentivizedSettings incentivized;
+        public VideoSettings video;
+
+        [Space]
+        [Header("Music")]
+        public bool musicEnabledDefault;
+
+        /// <summary>
+        /// Hidden from the Inspector but still serialized, because the fields are public.
+        /// </summary>
+        [HideInInspector] public IndexesSettings indexes;
+        [HideInInspector] public ServicesSettings services;
+        [HideInInspector] public AdvertisementSettings advertisement;
+    }
+}
