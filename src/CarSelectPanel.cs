@@ -108,9 +108,9 @@ public class CarSelectPanel : BasePanel
         //设置Container的宽
         RectTransform rect = carItemContainer.GetComponent<RectTransform>();
         Vector2 sizeDelta = rect.sizeDelta;
-        // The width is (num - 1) * itemLen plus one item of margin per side; 3 cars give 2 * 300 +
-        // 600 = 1200.
-        rect.sizeDelta = new Vector2((num - 1) * itemLen + 2 * itemLen, sizeDelta.y);
+        // The width is (num - 1) * itemLen plus the 720 viewport, as the driver strip does; 3 cars
+        // give 2 * 300 + 720 = 1320.
+        rect.sizeDelta = new Vector2((num - 1) * itemLen + rectWidth, sizeDelta.y);
     }
 
     /// <summary>
@@ -139,7 +139,7 @@ public class CarSelectPanel : BasePanel
         float finalicX = -itemLen * index;
         Vector2 sizeDelta = carItemContainer.GetComponent<RectTransform>().sizeDelta;
         // The offset is divided by the scrollable width (content minus the 720 viewport), so with
-        // 3 cars index 2 gives 600 / 480 = 1.25, which is past the end of the range.
+        // 3 cars index 2 gives 600 / 600 = 1, the end of the range.
         float width = Mathf.Abs(finalicX) / (sizeDelta.x - rectWidth);
         var curPos = carScrollRect.horizontalNormalizedPosition;
         // The tween moves a local copy and writes it back on every update, so a second snap

@@ -25,8 +25,8 @@ namespace Telretor.Managers {
         }
 
         static void OnApplicationResumed() {
-            // Resuming always sets the scale to 1.
-            Time.timeScale = 1;
+            // Resuming gives back the scale from before the pause.
+            Time.timeScale = previousTimeScale;
         }
     }
 }

@@ -1,0 +1,9 @@
+public enum PanelType
+{
+    MainPanel,
+    CarSelectPanel,
+    SelectScenePanel,
+    SignInPanel,
+    ExchangeCoinPanel,
+    CarUpgradePanel,
+}
