@@ -117,6 +117,8 @@ public class CarUpgradePanel : BasePanel
             else
             {
                 AnimationGetAward(true);
+                // Returns before isClick is reset, so no second ad starts before the panel hides.
+                return;
             }
         }
         else
@@ -132,8 +134,8 @@ public class CarUpgradePanel : BasePanel
                 }
             }
         }
-        // isClick is cleared after every callback, including the branch that just set it while
-        // closing.
+        // isClick is cleared after every other callback, including the branch that just set it
+        // while closing.
         isClick = false;
     }
     public void VideoOnClick() //看广告

@@ -19,6 +19,7 @@ public class TipsPanel : BasePanel
 
     private int showId = -1;
     private bool isShow = false;
+    private DG.Tweening.Sequence hintSequence;
 
     void Awake()
     {
@@ -79,7 +80,7 @@ public class TipsPanel : BasePanel
         hintImg.sprite = sprite;
         hintImg.SetNativeSize();
         // float.Parse throws if the table value isn't numeric.
-        var scale = float.Parse(SingletonBase<HintData>.Instance.Get_scale(id));
+        var scale = float.Parse(SingletonBase<HintData>.Instance.Get_scale(id), System.Globalization.CultureInfo.InvariantCulture);
         hintImg.transform.localScale = new Vector3(scale, scale, scale);
 
         var dlgText = SingletonBase<HintData>.Instance.Get_text(id);
@@ -102,7 +103,10 @@ public class TipsPanel : BasePanel
         hintImg.transform.localPosition = new Vector3(416, 0, 0);
         hintImg.transform.DOLocalMove(new Vector3(156, 0, 0), 0.2f).SetEase(Ease.OutCubic).SetDelay(0.2f);
 
+        // The previous hint's sequence is killed, so it can't collapse this one early.
+        hintSequence?.Kill();
         DG.Tweening.Sequence s = DOTween.Sequence();
+        hintSequence = s;
         s.AppendInterval(3.0f);
         // After 3 s the hint collapses vertically over 0.4 s.
         s.Append(hintTransform.DOScaleY(0, 0.4f));

@@ -158,6 +158,11 @@ namespace DG.Tweening
         public static T SetDelay<T>(this T tween, float delay) where T : Tween { tween.delay = delay; return tween; }
     }
 
+    public static class TweenExtensions
+    {
+        public static void Kill(this Tween tween) { DOTween.running.Remove(tween); }
+    }
+
     public static class ShortcutExtensions
     {
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)

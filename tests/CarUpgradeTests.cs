@@ -36,4 +36,16 @@ public class CarUpgradeTests
         Assert.Contains("jewelTxt: 25\n    flyJewel\n    addEffect\n", screen);
         Assert.Contains("btnThank", Player.Run("wait 2"));
     }
+
+    [Fact]
+    public void CarFiveGivesGemsForOneVideoThenCloses()
+    {
+        ShowNewCar(5);
+        AdNetwork.SetVideoReady(true);
+        Player.Run("click CarUpgradePanel.VideoOnClick");
+        AdNetwork.SetVideoReady(true);
+        Player.Run("click CarUpgradePanel.VideoOnClick");
+        Assert.Equal(25, PlayerData.Instance.Jewel);
+        Assert.StartsWith("---- screen ----\nMainPanel\n", Player.Run("wait 1"));
+    }
 }
