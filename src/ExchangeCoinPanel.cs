@@ -19,27 +19,27 @@ public class ExchangeCoinPanel : BasePanel
         Instance = this;
         infoBar = GetComponentInChildren<InfoBar>();
         uiPool = PoolManager.Pools["UIPool"];
-        var iDList = SingletonBase<ExchangeCoinData>.Instance.GetIDList();
-        for (var i = 0; i < iDList.Count; i++)
+        var idList = SingletonBase<ExchangeCoinData>.Instance.GetIDList();
+        for (var i = 0; i < idList.Count; i++)
         {
-            var transform = uiPool.Spawn("ExchangeCoinItem");
-            transform.SetParent(container);
+            var item = uiPool.Spawn("ExchangeCoinItem");
+            item.SetParent(container);
             // Scale is set after parenting because SetParent keeps the world transform and would
             // otherwise change the local scale.
-            transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-            transform.gameObject.SetActive(true);
-            itemList.Add(transform.GetComponent<ExchangeCoinItem>());
-            transform.GetComponent<ExchangeCoinItem>().Init(iDList[i]);
+            item.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+            item.gameObject.SetActive(true);
+            itemList.Add(item.GetComponent<ExchangeCoinItem>());
+            item.GetComponent<ExchangeCoinItem>().Init(idList[i]);
         }
     }
 
     public override void Show()
     {
         base.Show();
-        var iDList = SingletonBase<ExchangeCoinData>.Instance.GetIDList();
+        var idList = SingletonBase<ExchangeCoinData>.Instance.GetIDList();
         // Entries pair with IDs by position, so the ID list must hold no more IDs than it did when
         // Init spawned the entries.
-        for (var i = 0; i < iDList.Count; i++) itemList[i].Init(iDList[i]);
+        for (var i = 0; i < idList.Count; i++) itemList[i].Init(idList[i]);
     }
 
     public void CloseOnClick()
