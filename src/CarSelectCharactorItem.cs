@@ -23,13 +23,13 @@ public class CarSelectCharactorItem : MonoBehaviour
     {
         lockGO.SetActive(PlayerData.Instance.CharactorList[charactorId - 1] == 0);
         useGO.SetActive(charactorId == PlayerData.Instance.CurCharactorId);
-        redPoint.SetActive(CheskShowRedPoint());
+        redPoint.SetActive(CheckShowRedPoint());
     }
 
     /// <summary>
     /// A locked driver that the coins ("1") or gems ("2") can already pay for.
     /// </summary>
-    public bool CheskShowRedPoint()
+    public bool CheckShowRedPoint()
     {
         if (PlayerData.Instance.CharactorList[charactorId - 1] != 0)
             return false;

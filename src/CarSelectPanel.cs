@@ -62,7 +62,7 @@ public class CarSelectPanel : BasePanel
         Instance = this;
         base.Init();
         // These subscriptions are added on every Init and never removed here, so a second Init
-        // would run CheskRedPoint twice per change.
+        // would run CheckRedPoint twice per change.
         PlayerData.Instance.CoinChange += CoinChange;
         PlayerData.Instance.JewelChange += JewelChange;
         uiPool = PoolManager.Pools["UIPool"];
@@ -73,7 +73,7 @@ public class CarSelectPanel : BasePanel
         InitCharactor();
         SetShowCarInfo();
         SetShowCharactorInfo();
-        CheskRedPoint();
+        CheckRedPoint();
     }
 
     public override void Show()
@@ -215,7 +215,7 @@ public class CarSelectPanel : BasePanel
     /// <summary>
     /// Same nearest-to-center snap as the car strip, using the driver items.
     /// </summary>
-    public void CharactoerScrollRectDragEnd()
+    public void CharactorScrollRectDragEnd()
     {
         int index = 0;
         float absMinX = float.MaxValue;
@@ -287,7 +287,7 @@ public class CarSelectPanel : BasePanel
             }
             unlockTxt.transform.gameObject.SetActive(true);
             // The red dot goes by the item's own check for the browsed driver only.
-            redPoint.SetActive(charactorItemList[curSelectCharactorId - 1].CheskShowRedPoint());
+            redPoint.SetActive(charactorItemList[curSelectCharactorId - 1].CheckShowRedPoint());
         }
         else
         {
@@ -317,12 +317,12 @@ public class CarSelectPanel : BasePanel
     /// Any driver item that reports a red point puts the marker on the panel entry; otherwise the
     /// marker is cleared.
     /// </summary>
-    private void CheskRedPoint()
+    private void CheckRedPoint()
     {
         isRedPoint = false;
         for (int i = 0; i < charactorItemList.Count; i++)
         {
-            if (charactorItemList[i].CheskShowRedPoint())
+            if (charactorItemList[i].CheckShowRedPoint())
             {
                 isRedPoint = true;
             }
@@ -343,11 +343,11 @@ public class CarSelectPanel : BasePanel
     /// </summary>
     private void CoinChange(decimal coin)
     {
-        CheskRedPoint();
+        CheckRedPoint();
     }
     private void JewelChange(int jewel)
     {
-        CheskRedPoint();
+        CheckRedPoint();
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ public class CharactorScrollRect : MonoBehaviour, IEndDragHandler
 {
     public void OnEndDrag(PointerEventData data)
     {
-        CarSelectPanel.Instance.CharactoerScrollRectDragEnd();
+        CarSelectPanel.Instance.CharactorScrollRectDragEnd();
         // The driver tutorial finishes on the first drag that ends while it is at step 3.
         if (!PlayerData.Instance.IsFinishCharacterGuide && GuidePanel.Instance.charactorStep == 3)
         {
