@@ -136,15 +136,15 @@ public class CarSelectPanel : BasePanel
 
     private void SetShowCarByIndex(int index)
     {
-        float finalicX = -itemLen * index;
+        float offsetX = -itemLen * index;
         Vector2 sizeDelta = carItemContainer.GetComponent<RectTransform>().sizeDelta;
         // The offset is divided by the scrollable width (content minus the 720 viewport), so with
         // 3 cars index 2 gives 600 / 600 = 1, the end of the range.
-        float width = Mathf.Abs(finalicX) / (sizeDelta.x - rectWidth);
+        float targetPos = Mathf.Abs(offsetX) / (sizeDelta.x - rectWidth);
         var curPos = carScrollRect.horizontalNormalizedPosition;
         // The tween moves a local copy and writes it back on every update, so a second snap
         // started before 0.2 s overlaps the first.
-        DOTween.To(() => curPos, x => curPos = x, width, 0.2f).OnUpdate(() =>
+        DOTween.To(() => curPos, x => curPos = x, targetPos, 0.2f).OnUpdate(() =>
         {
             carScrollRect.horizontalNormalizedPosition = curPos;
         });
@@ -200,9 +200,9 @@ public class CarSelectPanel : BasePanel
             item.gameObject.SetActive(true);
             // Drivers use the same left edge as cars but a 320 spacing.
             item.localPosition = new Vector3(initX + (i - 1) * charactorLen, 0, 0);
-            CarSelectCharactorItem carItem = item.gameObject.GetComponent<CarSelectCharactorItem>();
-            carItem.SetData(i);
-            charactorItemList.Add(carItem);
+            CarSelectCharactorItem charactorItem = item.gameObject.GetComponent<CarSelectCharactorItem>();
+            charactorItem.SetData(i);
+            charactorItemList.Add(charactorItem);
         }
         //设置Container的宽
         RectTransform rect = charactorItemContainer.GetComponent<RectTransform>();
@@ -234,11 +234,11 @@ public class CarSelectPanel : BasePanel
 
     private void SetShowCharactorByIndex(int index)
     {
-        float finalicX = -charactorLen * index;
+        float offsetX = -charactorLen * index;
         Vector2 sizeDelta = charactorItemContainer.GetComponent<RectTransform>().sizeDelta;
-        float width = Mathf.Abs(finalicX) / (sizeDelta.x - rectWidth);
+        float targetPos = Mathf.Abs(offsetX) / (sizeDelta.x - rectWidth);
         var curPos = charactorScrollRect.horizontalNormalizedPosition;
-        DOTween.To(() => curPos, x => curPos = x, width, 0.2f).OnUpdate(() =>
+        DOTween.To(() => curPos, x => curPos = x, targetPos, 0.2f).OnUpdate(() =>
         {
             charactorScrollRect.horizontalNormalizedPosition = curPos;
         });
