@@ -80,11 +80,9 @@ public class CarSelectPanel : BasePanel
     {
         base.Show();
         adCount = 0;
-        int carTemp = PlayerData.Instance.CurGameCarId;
         // Stored ids are 1-based, so the current car id minus one gives the slot to scroll to.
-        SetShowCarByIndex(carTemp - 1);
-        int charTemp = PlayerData.Instance.CurCharactorId;
-        SetShowCharactorByIndex(charTemp - 1);
+        SetShowCarByIndex(PlayerData.Instance.CurGameCarId - 1);
+        SetShowCharactorByIndex(PlayerData.Instance.CurCharactorId - 1);
     }
 
     /// <summary>
@@ -162,8 +160,7 @@ public class CarSelectPanel : BasePanel
         string speedStr = SingletonBase<LanguageData>.Instance.GetText("AddSpeed") + "%";
         carSpeedTxt.text = string.Format(speedStr, curShowCarId * 2);
         string carName = CarData.Instance.GetName(curShowCarId.ToString());
-        string showName = SingletonBase<LanguageData>.Instance.GetText(carName);
-        carNameTxt.text = showName;
+        carNameTxt.text = SingletonBase<LanguageData>.Instance.GetText(carName);
 
         curCarId = PlayerData.Instance.CurGameCarId;  //当前的小车
         bool isShowText = curShowCarId == curCarId;

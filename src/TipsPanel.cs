@@ -76,16 +76,14 @@ public class TipsPanel : BasePanel
         hintTransform.localScale = Vector3.one;
 
         var iconName = SingletonBase<HintData>.Instance.Get_icon(id);
-        var sprite = MonoSingletonBase<AtlasManager>.Instance.GetSprite(AtlasType.UIAtlas, iconName);
-        hintImg.sprite = sprite;
+        hintImg.sprite = MonoSingletonBase<AtlasManager>.Instance.GetSprite(AtlasType.UIAtlas, iconName);
         hintImg.SetNativeSize();
         // float.Parse throws if the table value isn't numeric.
         var scale = float.Parse(SingletonBase<HintData>.Instance.Get_scale(id), System.Globalization.CultureInfo.InvariantCulture);
         hintImg.transform.localScale = new Vector3(scale, scale, scale);
 
         var dlgText = SingletonBase<HintData>.Instance.Get_text(id);
-        var text = SingletonBase<LanguageData>.Instance.GetText(dlgText);
-        hintText.text = text;
+        hintText.text = SingletonBase<LanguageData>.Instance.GetText(dlgText);
         // Language type 0 gets size 60 and all others 40.
         hintText.fontSize = (int)BuildSetting.Instance.languageType == 0 ? 60 : 40;
 
