@@ -84,8 +84,8 @@ public class TipsPanel : BasePanel
 
         var dlgText = SingletonBase<HintData>.Instance.Get_text(id);
         hintText.text = SingletonBase<LanguageData>.Instance.GetText(dlgText);
-        // Language type 0 gets size 60 and all others 40.
-        hintText.fontSize = (int)BuildSetting.Instance.languageType == 0 ? 60 : 40;
+        // Chinese gets size 60 and all other languages 40.
+        hintText.fontSize = BuildSetting.Instance.languageType == LanguageType.Chinese ? 60 : 40;
 
         // Positions are reset before each tween so a repeat call replays the slide-in. The delays
         // stagger from 0.1 to 0.5 s, and the last tween ends at 0.7 s.
